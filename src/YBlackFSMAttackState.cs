@@ -1,0 +1,106 @@
+using UnityEngine;
+
+/// <summary>
+/// Charge state: the creature rushes the player, deals damage and takes gold within 10 units, then
+/// returns to where it started.
+/// </summary>
+public class YBlackFSMAttackState : FSMState
+{
+    public FSMManager m_mgr;
+
+    public Yblack m_enemy;
+    public Animation m_animation;
+
+    private Transform targetTransform;
+
+    private bool isReturning = false;
+    private float speed = 60.0f;   //移动速度
+
+    public TrailRenderer trailRenderer;
+
+    private ParticleSystem PlayAttack;
+    private ParticleSystem CoinParticle;
+
+
+    private Vector3 oldPos;
+
+    public override void StartState()
+    {
+        base.StartState();
+        targetTransform = m_enemy.targetTransform;
+        PlayAttack = m_enemy.ParticlePlayHurt;
+        animation.Play("Y_chongzhuanggongji");
+        m_enemy.GetComponent<AudioSource>().clip = m_enemy.m_AudioClips[1];
+        m_enemy.GetComponent<AudioSource>().Play();
+
+        // The start position is captured on each entry, and the creature returns to it after
+        // hitting.
+        oldPos = gameObject.transform.position;
+
+
+    }
+
+    public override void UpdateState()
+    {
+        base.UpdateState();
+        if (!isReturning)
+        {
+            Vector3 direction = targetTransform.position - gameObject.transform.position;
+            // Adding -2 to y aims the charge below the target's height.
+            Vector3 directionNoY = direction + new Vector3(0, -2, 0);
+            Vector3 velocity = directionNoY.normalized * speed * Time.deltaTime;
+            // Speed and deltaTime are applied twice, so the step is 3600*dt² and depends strongly
+            // on frame rate: at dt 0.016 it is about 0.92 units.
+            transform.position += velocity * speed * Time.deltaTime;   //角色缓慢移动
+            transform.rotation = Quaternion.LookRotation(new Vector3(targetTransform.position.x, transform.position.y, targetTransform.position.z) - transform.position, Vector3.up); //角色朝向玩家
+
+            trailRenderer.enabled = true;
+
+            // Damage and gold are each 2d5 (2–10), since the int Random.Range excludes its upper
+            // bound of 6.
+            if (DistancePlayWithEnemy() <= 10.0f)
+            {
+                InstanceManager.GetInstance().m_player.DeductHP(Random.Range(1, 6) + Random.Range(1, 6));
+                PlayAttack.Play();
+                InstanceManager.GetInstance().DeductGold(Random.Range(1, 6) + Random.Range(1, 6));
+                isReturning = true;
+            }
+        }
+        else
+        {
+            Vector3 direction = oldPos - gameObject.transform.position;
+            Vector3 velocity = direction.normalized * speed * Time.deltaTime;
+            transform.position += velocity * speed * Time.deltaTime;   //角色缓慢移动
+            transform.rotation = Quaternion.LookRotation(new Vector3(oldPos.x, transform.position.y, oldPos.z) - transform.position, Vector3.up); //角色朝向出生点
+
+          
+
+            // A return step can exceed 1 unit and overshoot, so a 1-unit arrival radius can be
+            // stepped past at low frame rates.
+            if (DistanceEnemyWithOld() <= 1.0f)
+            {
+                isReturning = false;
+                m_mgr.ChangeState((int)YBlackFSMManager.State.Move);
+            }
+        }
+    }
+
+    public override void EndState()
+    {
+        base.EndState();
+
+    }
+
+    private float DistancePlayWithEnemy()
+    {
+        float distance = Vector3.Distance(targetTransform.position, gameObject.transform.position);
+        return distance;
+    }
+
+    private float DistanceEnemyWithOld()
+    {
+        float distance = Vector3.Distance(gameObject.transform.position, oldPos);
+        return distance;
+    }
+
+}
