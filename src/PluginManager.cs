@@ -36,6 +36,8 @@ public class PluginManager
     protected static List<thread_thread_callback> callback_lst = new List<thread_thread_callback>();
     
     protected static bool bInited = false;
+    // The plug-in keeps this delegate, so a field holds it for the collector to leave alone.
+    protected static thread_thread_callback s_renderCallback = RenderCallback;
     
     //TID号
     protected static int script_tid = 0;
@@ -51,7 +53,7 @@ public class PluginManager
             script_tid = PluginManager.get_tid();
             Debug.Log("script thread tid = " + script_tid);
             
-            SetRenderThreadCallback(RenderCallback);
+            SetRenderThreadCallback(s_renderCallback);
             
             GameObject go = new GameObject("PluginManager");
             MonoBehaviour mb = go.AddComponent<MonoBehaviour>();

@@ -36,6 +36,7 @@ public class YBlackFSMManager : FSMManager
         AddState(2, m_stateFSMAttack);
         AddState(3, m_stateFSMDie);
         AddState(4, m_stateFSMResurgence);
+        AddState(5, m_stateFSMAvaliable);
         ChangeState(5);
     }
 }
