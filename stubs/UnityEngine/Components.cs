@@ -142,7 +142,7 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             float nearest = maxDistance;
-            foreach (SphereCollider collider in Engine.s_objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<SphereCollider>()))
+            foreach (SphereCollider collider in Engine.Active.SelectMany(o => o.GetComponents<SphereCollider>()))
             {
                 float distance = collider.enabled ? collider.Hit(ray) : -1.0f;
                 if (distance >= 0 && distance <= nearest)

@@ -167,12 +167,12 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return Engine.s_objects.FirstOrDefault(o => o.activeInHierarchy && o.name == name);
+            return Engine.Active.FirstOrDefault(o => o.name == name);
         }
 
         public static GameObject FindWithTag(string tag)
         {
-            return Engine.s_objects.FirstOrDefault(o => o.activeInHierarchy && o.tag == tag);
+            return Engine.Active.FirstOrDefault(o => o.tag == tag);
         }
     }
 
