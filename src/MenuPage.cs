@@ -65,7 +65,7 @@ public class MenuPage : Page
        Ray  centerRay = CameraToRay.ScreenPointToRay(new Vector3(Screen.width * 3 / 4 , Screen.height / 2));
      
         RaycastHit hitInfo;
-        if (Physics.Raycast(centerRay, out hitInfo, 5000f))
+        if (Physics.Raycast(centerRay, out hitInfo, 5000f) && hitInfo.collider.name == "molButton_StartGame")
         {
          
             // The match is by object name, so renaming the button in the scene stops the menu from
@@ -96,8 +96,7 @@ public class MenuPage : Page
         else
         {
             
-            // The timer resets only when the ray hits nothing, so hitting some other collider
-            // keeps the time already gathered.
+            // The timer resets when the ray leaves the button, onto nothing or some other collider.
             time = 0.0f;
             target_on.enabled = false;
             target_off.enabled = true;

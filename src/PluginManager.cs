@@ -56,7 +56,7 @@ public class PluginManager
             SetRenderThreadCallback(s_renderCallback);
             
             GameObject go = new GameObject("PluginManager");
-            MonoBehaviour mb = go.AddComponent<MonoBehaviour>();
+            MonoBehaviour mb = go.AddComponent<PluginEventer>();
             mb.StartCoroutine(LoopEventer());
             bInited = true;
         }
@@ -66,6 +66,8 @@ public class PluginManager
             callback_lst.Add(call);            
         }
     }
+    // The engine adds no bare MonoBehaviour, so the coroutine runs on this empty script.
+    protected class PluginEventer : MonoBehaviour { }
     /// <summary>
     /// Runs forever after frame rendering, telling the plugin to invoke RenderCallback on the
     /// render thread.

@@ -49,9 +49,7 @@ public class YBlackFSMAttackState : FSMState
             // Adding -2 to y aims the charge below the target's height.
             Vector3 directionNoY = direction + new Vector3(0, -2, 0);
             Vector3 velocity = directionNoY.normalized * speed * Time.deltaTime;
-            // Speed and deltaTime are applied twice, so the step is 3600*dt² and depends strongly
-            // on frame rate: at dt 0.016 it is about 0.92 units.
-            transform.position += velocity * speed * Time.deltaTime;   //角色缓慢移动
+            transform.position += velocity;   //角色缓慢移动
             transform.rotation = Quaternion.LookRotation(new Vector3(targetTransform.position.x, transform.position.y, targetTransform.position.z) - transform.position, Vector3.up); //角色朝向玩家
 
             trailRenderer.enabled = true;
@@ -70,13 +68,12 @@ public class YBlackFSMAttackState : FSMState
         {
             Vector3 direction = oldPos - gameObject.transform.position;
             Vector3 velocity = direction.normalized * speed * Time.deltaTime;
-            transform.position += velocity * speed * Time.deltaTime;   //角色缓慢移动
+            // The last step stops at the start point instead of passing it.
+            transform.position += Vector3.ClampMagnitude(velocity, direction.magnitude);   //角色缓慢移动
             transform.rotation = Quaternion.LookRotation(new Vector3(oldPos.x, transform.position.y, oldPos.z) - transform.position, Vector3.up); //角色朝向出生点
 
           
 
-            // A return step can exceed 1 unit and overshoot, so a 1-unit arrival radius can be
-            // stepped past at low frame rates.
             if (DistanceEnemyWithOld() <= 1.0f)
             {
                 isReturning = false;

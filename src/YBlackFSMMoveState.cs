@@ -47,9 +47,8 @@ public class YBlackFSMMoveState : FSMState
             }
 
 
-            // The movement is along the world forward axis, not the creature's facing, so turns do
-            // not change the path.
-            transform.Translate(Vector3.forward * Time.deltaTime * moveSpeed, Space.World);
+            // The movement is along the creature's facing, so turns change the path.
+            transform.Translate(Vector3.forward * Time.deltaTime * moveSpeed, Space.Self);
 
         }
 
@@ -115,26 +114,25 @@ public class YBlackFSMMoveState : FSMState
 
     private void GetRandomRotate()
     {
-        Quaternion rotation = gameObject.transform.rotation;
+        Vector3 rotation = gameObject.transform.eulerAngles;
         // Only odd remainders turn the creature, so about half of the calls change nothing.
         int random = Random.Range(0, 10000);
         if (random % 8 == 1)
         {
 
-            // EulerAngles takes radians, so these values are not degree turns.
-            transform.rotation = Quaternion.EulerAngles(rotation.x, -90.0f, rotation.z);
+            transform.rotation = Quaternion.Euler(rotation.x, -90.0f, rotation.z);
         }
         if (random % 8 == 3)
         {
-            transform.rotation = Quaternion.EulerAngles(rotation.x, 90.0f, rotation.z);
+            transform.rotation = Quaternion.Euler(rotation.x, 90.0f, rotation.z);
         }
         if (random % 8 == 5)
         {
-            transform.rotation = Quaternion.EulerAngles(rotation.x, -180.0f, rotation.z);
+            transform.rotation = Quaternion.Euler(rotation.x, -180.0f, rotation.z);
         }
         if (random % 8 == 7)
         {
-            transform.rotation = Quaternion.EulerAngles(rotation.x, 0.0f, rotation.z);
+            transform.rotation = Quaternion.Euler(rotation.x, 0.0f, rotation.z);
         }
     }
 

@@ -14,6 +14,7 @@ public class YBlackFSMResurgence : FSMState
     {
         base.StartState();
         m_enemy.animation["Y_jidao"].speed = -0.5f;
+        m_enemy.animation["Y_jidao"].time = m_enemy.animation["Y_jidao"].length;
         m_enemy.animation.Play("Y_jidao");
         m_enemy.ParticleCoin.Stop();
         m_enemy.Y_collider.enabled = true;

@@ -82,14 +82,18 @@ public class GameTests : SceneTest
     [Fact]
     public void EnemyChargesThePlayerForHealthAndGold()
     {
+        // At a low frame rate, as on a slow phone.
+        Engine.DeltaTime = 1 / 30.0f;
         Engine.Load(1);
         Play(1 / 60.0f);
         Yblack enemy = Find<Yblack>("Yblack");
         Vector3 spawn = enemy.transform.position;
+        enemy.transform.rotation = Quaternion.Euler(0.0f, 90.0f, 0.0f);
         enemy.StartMove();
         Assert.True(enemy.IsVisible);
         Play(1 / 60.0f);
-        Assert.NotEqual(spawn, enemy.transform.position);
+        // It runs the way it faces, 5 units a second.
+        Near(spawn + enemy.transform.forward * (5.0f / 30.0f), enemy.transform.position);
 
         // A charge comes at random, about once in 200 frames.
         for (int frame = 0; frame < 10000 && enemy.m_manager.GetCurrentState() != 2; frame++)
@@ -97,6 +101,11 @@ public class GameTests : SceneTest
             Engine.Frame();
         }
         Vector3 start = enemy.transform.position;
+        // The charge runs 60 units a second.
+        Engine.Frame();
+        Assert.Equal(2.0f, Vector3.Distance(start, enemy.transform.position), 3);
+        // The frame rate drops further while it charges and comes back.
+        Engine.DeltaTime = 1 / 15.0f;
         Player player = InstanceManager.GetInstance().m_player;
         string log = Log(() =>
         {

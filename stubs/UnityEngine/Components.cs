@@ -51,6 +51,7 @@ namespace UnityEngine
         readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
         AnimationState m_playing;
         double m_start;
+        double m_length;
 
         public AnimationState this[string name]
         {
@@ -70,12 +71,16 @@ namespace UnityEngine
             {
                 m_playing = this[animation];
                 m_start = Engine.s_time;
+                // From the state's time to the clip's end, or back to its start at a negative speed;
+                // the state then rewinds for the next play.
+                m_length = m_playing.speed > 0 ? (m_playing.length - m_playing.time) / m_playing.speed : m_playing.time / -m_playing.speed;
+                m_playing.time = 0.0f;
             }
         }
 
         public bool IsPlaying(string name)
         {
-            return m_playing == this[name] && Engine.s_time - m_start < m_playing.length / Math.Abs(m_playing.speed);
+            return m_playing == this[name] && Engine.s_time - m_start < m_length;
         }
     }
 
@@ -83,6 +88,7 @@ namespace UnityEngine
     {
         public float speed = 1.0f;
         public float length = 1.0f;
+        public float time;
     }
 
     public class Collider : Behaviour

@@ -32,6 +32,8 @@ namespace UnityEngine
 
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
+        public static Vector3 ClampMagnitude(Vector3 vector, float maxLength) { return vector.magnitude > maxLength ? vector.normalized * maxLength : vector; }
+
         public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 
         public static Vector3 Cross(Vector3 a, Vector3 b)
@@ -150,7 +152,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random s_random = new System.Random();
+        internal static System.Random s_random = new System.Random();
 
         // The maximum is left out.
         public static int Range(int min, int max) { return s_random.Next(min, max); }

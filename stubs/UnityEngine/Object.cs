@@ -140,6 +140,12 @@ namespace UnityEngine
         /// </summary>
         public T AddComponent<T>() where T : Component, new()
         {
+            // As in Unity, the base script class itself is refused.
+            if (typeof(T) == typeof(MonoBehaviour))
+            {
+                Debug.Log("AddComponent asking for invalid type MonoBehaviour");
+                return null;
+            }
             T component = (T)Attach(new T());
             if (component is MonoBehaviour)
             {
