@@ -43,15 +43,15 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// The clips are missing art: each name is a blank clip of one second, played for
-    /// length / |speed| seconds of game time.
+    /// The clips are missing art: each name is a blank clip of one second, played from its state's
+    /// time at its speed in game time.
     /// </summary>
     public sealed class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
         AnimationState m_playing;
         double m_start;
-        double m_length;
+        double m_duration;
 
         public AnimationState this[string name]
         {
@@ -73,14 +73,14 @@ namespace UnityEngine
                 m_start = Engine.s_time;
                 // From the state's time to the clip's end, or back to its start at a negative speed;
                 // the state then rewinds for the next play.
-                m_length = m_playing.speed > 0 ? (m_playing.length - m_playing.time) / m_playing.speed : m_playing.time / -m_playing.speed;
+                m_duration = m_playing.speed > 0 ? (m_playing.length - m_playing.time) / m_playing.speed : m_playing.time / -m_playing.speed;
                 m_playing.time = 0.0f;
             }
         }
 
         public bool IsPlaying(string name)
         {
-            return m_playing == this[name] && Engine.s_time - m_start < m_length;
+            return m_playing == this[name] && Engine.s_time - m_start < m_duration;
         }
     }
 
