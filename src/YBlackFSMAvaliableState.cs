@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// State with no behaviour; the manager selects it with ChangeState(5) at startup.
+/// State with no behaviour; the manager selects it at startup.
 /// </summary>
 public class YBlackFSMAvaliableState : FSMState
 {

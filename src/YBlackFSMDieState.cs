@@ -34,8 +34,7 @@ public class YBlackFSMDieState : FSMState
             if (m_time >= 10.0f)
             {
                 m_time = 0.0f;
-                // State 4 is Resurgence.
-                m_mgr.ChangeState(4);
+                m_mgr.ChangeState((int)YBlackFSMManager.State.Resurgence);
             }
         }
     }

@@ -25,18 +25,17 @@ public class YBlackFSMManager : FSMManager
 
 
     /// <summary>
-    /// The ids must match the State enum; Available is selected at startup so nothing moves until
-    /// something changes state.
+    /// Available is selected at startup so nothing moves until something changes state.
     /// </summary>
     override protected void Init()
     {
         base.Init();
-        AddState(0, m_stateFSMMove);
-        AddState(1, m_stateFSMHurt);
-        AddState(2, m_stateFSMAttack);
-        AddState(3, m_stateFSMDie);
-        AddState(4, m_stateFSMResurgence);
-        AddState(5, m_stateFSMAvaliable);
-        ChangeState(5);
+        AddState((int)State.Move, m_stateFSMMove);
+        AddState((int)State.Hurt, m_stateFSMHurt);
+        AddState((int)State.Attack, m_stateFSMAttack);
+        AddState((int)State.Die, m_stateFSMDie);
+        AddState((int)State.Resurgence, m_stateFSMResurgence);
+        AddState((int)State.Available, m_stateFSMAvaliable);
+        ChangeState((int)State.Available);
     }
 }

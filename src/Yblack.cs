@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Enemy with health, a freeze timer and a state machine; damage is ignored while the machine is in
-/// state 3.
+/// the Die state.
 /// </summary>
 public class Yblack : MonoBehaviour
 {
@@ -99,7 +99,7 @@ public class Yblack : MonoBehaviour
 	
 	public virtual void Move ()
 	{
-		m_manager.ChangeState (0);
+		m_manager.ChangeState ((int)YBlackFSMManager.State.Move);
 	}
 
 	public void SetPosition (Vector3 position)
@@ -124,7 +124,7 @@ public class Yblack : MonoBehaviour
 	public virtual void Hurt (float aDamage)
 	{
 		//根据当前状态决定是否可以产生Hurt状态
-		if (m_manager.GetCurrentState () != 3) 
+		if (m_manager.GetCurrentState () != (int)YBlackFSMManager.State.Die) 
 		{
 			GotHurt (aDamage);
 		}
@@ -138,7 +138,7 @@ public class Yblack : MonoBehaviour
 	public virtual void Hurt (float aDamage, Collider collider)
 	{
 		//根据当前状态决定是否可以产生Hurt状态
-		if (m_manager.GetCurrentState () != 3) 
+		if (m_manager.GetCurrentState () != (int)YBlackFSMManager.State.Die) 
 		{
 			GotHurt (aDamage);
 		}
@@ -146,10 +146,10 @@ public class Yblack : MonoBehaviour
 	
 	private void GotHurt (float aDamage)
 	{
-		// Health is lowered before the switch to state 1, so that state sees the new value.
+		// Health is lowered before the switch to Hurt, so that state sees the new value.
 		DoHurt (aDamage);
 
-		m_manager.ChangeState (1);
+		m_manager.ChangeState ((int)YBlackFSMManager.State.Hurt);
 	}
 
 	private void DoHurt (float aDamage)
@@ -174,7 +174,7 @@ public class Yblack : MonoBehaviour
 	/// <returns><c>true</c>, if avaviable was ised, <c>false</c> otherwise.</returns>
 	public virtual bool IsAvaviable ()
 	{
-		return m_manager.GetCurrentState () == 5;
+		return m_manager.GetCurrentState () == (int)YBlackFSMManager.State.Available;
 	}
 
 	public bool IsDie ()
