@@ -73,7 +73,7 @@ public class MenuPage : Page
             if (hitInfo.collider.name == "molButton_StartGame")
             {
                 // This block fills a gaze timer while the ray stays on the button.
-                time += 1.0f * Time.deltaTime;
+                time += Time.deltaTime;
                 target_on.enabled = true;
                 target_off.enabled = false;
 

@@ -90,14 +90,12 @@ public class YBlackFSMAttackState : FSMState
 
     private float DistancePlayWithEnemy()
     {
-        float distance = Vector3.Distance(targetTransform.position, gameObject.transform.position);
-        return distance;
+        return Vector3.Distance(targetTransform.position, gameObject.transform.position);
     }
 
     private float DistanceEnemyWithOld()
     {
-        float distance = Vector3.Distance(gameObject.transform.position, oldPos);
-        return distance;
+        return Vector3.Distance(gameObject.transform.position, oldPos);
     }
 
 }

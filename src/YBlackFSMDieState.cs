@@ -29,7 +29,7 @@ public class YBlackFSMDieState : FSMState
         // The 10-second respawn timer only starts once the fall animation has finished.
         if (!m_enemy.animation.IsPlaying("Y_jidao"))
         {
-            m_time += 1.0f * Time.deltaTime;
+            m_time += Time.deltaTime;
 
             if (m_time >= 10.0f)
             {

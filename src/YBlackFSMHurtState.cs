@@ -26,9 +26,9 @@ public class YBlackFSMHurtState : FSMState
         if (DistancePlayerWithEnemy() > 15.0f)
         {
             int roll = Random.Range(0, 5);
-            if (roll <= 3.0f)
+            if (roll <= 3)
             {
-                if (Random.Range(0, 10) <= 5.0f)
+                if (Random.Range(0, 10) <= 5)
                 {
                     m_enemy.GetComponent<AudioSource>().clip = m_enemy.m_AudioClips[3];
                     m_enemy.GetComponent<AudioSource>().Play();
@@ -47,7 +47,7 @@ public class YBlackFSMHurtState : FSMState
             // Up close: a roll of 0–3 out of 0–9 (40%) drops a coin pile beside the player, 3
             // units below.
             int roll = Random.Range(0, 10);
-            if (roll <= 3.0f)
+            if (roll <= 3)
             {
                 m_enemy.GetComponent<AudioSource>().clip = m_enemy.m_AudioClips[3];
                 m_enemy.GetComponent<AudioSource>().Play();
@@ -92,8 +92,7 @@ public class YBlackFSMHurtState : FSMState
     private float DistancePlayerWithEnemy()
     {
         // This needs an object tagged Player in the scene.
-        float distance = Vector3.Distance(transform.position, GameObject.FindWithTag("Player").gameObject.transform.position);
-        return distance;
+        return Vector3.Distance(transform.position, GameObject.FindWithTag("Player").transform.position);
     }
 
 }

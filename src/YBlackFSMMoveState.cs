@@ -41,7 +41,7 @@ public class YBlackFSMMoveState : FSMState
         {
 
             // 0–5 out of 0–99 gives about a 6% chance per frame of a random turn.
-            if (Random.Range(0, 100) <= 5.0f)
+            if (Random.Range(0, 100) <= 5)
             {
                 GetRandomRotate();
             }

@@ -224,8 +224,8 @@ public class Yblack : MonoBehaviour
 	{
 		Vector3 tPosition = farPlane;
 		// Fixed 1 degree: x becomes about 800 * 0.0175 = 14, z about 800 * 0.9998 = 800.
-		tPosition.x = Mathf.Sin (1 * Mathf.PI / 180) * tPosition.x;
-		tPosition.z = Mathf.Cos (1 * Mathf.PI / 180) * tPosition.z;
+		tPosition.x = Mathf.Sin (1 * Mathf.Deg2Rad) * tPosition.x;
+		tPosition.z = Mathf.Cos (1 * Mathf.Deg2Rad) * tPosition.z;
 		SetPosition (tPosition);
 	}
 
@@ -237,8 +237,6 @@ public class Yblack : MonoBehaviour
 
 	float DistancePlayerWithEnemy ()
 	{
-		float distance = 0.0f;
-		distance = Vector3.Distance (transform.position, GameObject.FindWithTag ("Player").gameObject.transform.position);
-		return distance;
+		return Vector3.Distance (transform.position, GameObject.FindWithTag ("Player").transform.position);
 	}
 }
