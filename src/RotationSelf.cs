@@ -20,7 +20,7 @@ public class RotationSelf : MonoBehaviour
         gameObject.transform.Rotate(new Vector3(xx, yy, zz));
     }
 
-    float RadomSpeed()
+    float RandomSpeed()
     {
         return Random.Range(1,10);
     }

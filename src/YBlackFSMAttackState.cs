@@ -47,8 +47,8 @@ public class YBlackFSMAttackState : FSMState
         {
             Vector3 direction = targetTransform.position - gameObject.transform.position;
             // Adding -2 to y aims the charge below the target's height.
-            Vector3 directionNoY = direction + new Vector3(0, -2, 0);
-            Vector3 velocity = directionNoY.normalized * speed * Time.deltaTime;
+            Vector3 directionLowered = direction + new Vector3(0, -2, 0);
+            Vector3 velocity = directionLowered.normalized * speed * Time.deltaTime;
             transform.position += velocity;   //角色缓慢移动
             transform.rotation = Quaternion.LookRotation(new Vector3(targetTransform.position.x, transform.position.y, targetTransform.position.z) - transform.position, Vector3.up); //角色朝向玩家
 

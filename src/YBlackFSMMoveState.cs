@@ -86,30 +86,30 @@ public class YBlackFSMMoveState : FSMState
         bool isdirectionY = Random.Range(0, 100) * Time.deltaTime <= 50.0f * Time.deltaTime;
 
         float speedRange = m_maxSpeed - m_minSpeed;
-        Vector3 m_speed = Vector3.zero;
+        Vector3 speed = Vector3.zero;
         if (isdirectionX)
         {
             this.transform.eulerAngles = new Vector3(gameObject.transform.rotation.x, gameObject.transform.rotation.y - 90f, gameObject.transform.rotation.z);
-            m_speed.x = -Random.Range(m_minSpeed, speedRange) * 20.0f * Time.deltaTime;
+            speed.x = -Random.Range(m_minSpeed, speedRange) * 20.0f * Time.deltaTime;
         }
         else
         {
             this.transform.eulerAngles = new Vector3(gameObject.transform.rotation.x, gameObject.transform.rotation.y + 90f, gameObject.transform.rotation.z);
-            m_speed.x = Random.Range(m_minSpeed, speedRange) * 20.0f * Time.deltaTime;
+            speed.x = Random.Range(m_minSpeed, speedRange) * 20.0f * Time.deltaTime;
         }
 
         if (isdirectionY)
         {
             this.transform.eulerAngles = new Vector3(gameObject.transform.rotation.x, 0.0f, gameObject.transform.rotation.z);
-            m_speed.z = Random.Range(m_minSpeed, speedRange) * 20.0f * Time.deltaTime;
+            speed.z = Random.Range(m_minSpeed, speedRange) * 20.0f * Time.deltaTime;
         }
         else
         {
             this.transform.eulerAngles = new Vector3(gameObject.transform.rotation.x, gameObject.transform.rotation.y + 180f, gameObject.transform.rotation.z);
-            m_speed.z = -Random.Range(m_minSpeed, speedRange) * 20.0f * Time.deltaTime;
+            speed.z = -Random.Range(m_minSpeed, speedRange) * 20.0f * Time.deltaTime;
         }
 
-        return m_speed;
+        return speed;
     }
 
     private void GetRandomRotate()
