@@ -70,28 +70,25 @@ public class MenuPage : Page
          
             // The match is by object name, so renaming the button in the scene stops the menu from
             // ever starting the game.
-            if (hitInfo.collider.name == "molButton_StartGame")
-            {
-                // This block fills a gaze timer while the ray stays on the button.
-                time += Time.deltaTime;
-                target_on.enabled = true;
-                target_off.enabled = false;
+            // This block fills a gaze timer while the ray stays on the button.
+            time += Time.deltaTime;
+            target_on.enabled = true;
+            target_off.enabled = false;
 
-                // From 1.5 s the timer gains an extra deltaTime per frame, so the last half second
-                // passes in about a quarter second of gazing.
-                if (time >= 1.5f)
-                {
-                    button_ParticleSystem.Play();
-                    time += Time.deltaTime;
-                }
-                // After the extra gain, the scene change comes at roughly 1.75 s of real gaze.
-                if (time >= 2.0f)
-                {
-                    time = 0.0f;
-                    button_ParticleSystem.Stop();
-                    SceneUtils.GetInstance().ChangeSceneWithoutLoading((int)SceneConst.SceneIndex.Game);
-                }
-            }      
+            // From 1.5 s the timer gains an extra deltaTime per frame, so the last half second
+            // passes in about a quarter second of gazing.
+            if (time >= 1.5f)
+            {
+                button_ParticleSystem.Play();
+                time += Time.deltaTime;
+            }
+            // After the extra gain, the scene change comes at roughly 1.75 s of real gaze.
+            if (time >= 2.0f)
+            {
+                time = 0.0f;
+                button_ParticleSystem.Stop();
+                SceneUtils.GetInstance().ChangeSceneWithoutLoading((int)SceneConst.SceneIndex.Game);
+            }
         }
         else
         {
